@@ -1,0 +1,9 @@
+namespace Com.Google.Android.Gms.Common.Api {
+    /// <summary>
+    /// ResultCallback constrains its type parameter to this interface.
+    /// </summary>
+    public interface Result
+        {
+            global::Com.Google.Android.Gms.Common.Api.Status getStatus();
+        }
+}

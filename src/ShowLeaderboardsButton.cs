@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShowLeaderboardsButton : MonoBehaviour {
+
+    public void ShowLeaderboards() {
+        Social.ShowLeaderboardUI();
+    }
+}
