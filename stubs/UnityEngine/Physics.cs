@@ -144,14 +144,14 @@ namespace UnityEngine {
 
 		Vector3 PointVelocity (Vector3 point) => velocity + Vector3.Cross(angularVelocity, point - worldCenterOfMass);
 
-		/// <summary>Stops the point's motion into a surface of normal n with an impulse at the point.</summary>
-		void Stop (Vector3 point, Vector3 n) {
-			float vn = Vector3.Dot(PointVelocity(point), n);
-			if (vn >= 0) return;
+		/// <summary>Stops the point's motion into a surface of normal n with an impulse at the point;
+		/// the impulse held so far never turns into a pull.</summary>
+		float Stop (Vector3 point, Vector3 n, float held) {
 			Vector3 rn = Vector3.Cross(point - worldCenterOfMass, n);
-			float j = -vn / (1 / mass + Vector3.Dot(rn, rn) / inertia);
+			float j = Math.Max(-held, -Vector3.Dot(PointVelocity(point), n) / (1 / mass + Vector3.Dot(rn, rn) / inertia));
 			velocity += n * (j / mass);
 			angularVelocity += rn * (j / inertia);
+			return held + j;
 		}
 
 		internal void Step (float dt, BoxCollider[] boxes) {
@@ -163,6 +163,7 @@ namespace UnityEngine {
 			var mine = gameObject.GetComponentsInTree<Collider>();
 			var contacts = new Dictionary<(Collider, Collider), List<ContactPoint>>();
 			float push = 0;
+			var pressed = new List<(Vector3 point, Vector3 normal)>();
 			foreach (var box in boxes) {
 				foreach (var own in mine) {
 					if (Physics.ignored.Contains((Math.Min(own.gameObject.layer, box.gameObject.layer), Math.Max(own.gameObject.layer, box.gameObject.layer)))) continue;
@@ -178,10 +179,14 @@ namespace UnityEngine {
 						}
 						if (depth > 0) {
 							push = Math.Max(push, depth);
-							Stop(p, n);
+							pressed.Add((p, n));
 						}
 					}
 				}
+			}
+			var held = new float[pressed.Count];
+			for (int i = 0; i < 8; i++) {
+				for (int k = 0; k < pressed.Count; k++) held[k] = Stop(pressed[k].point, pressed[k].normal, held[k]);
 			}
 			transform.position += Vector3.up * push;
 			Roll(mine.OfType<WheelCollider>().ToArray(), dt);
