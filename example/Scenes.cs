@@ -169,6 +169,7 @@ static class Scenes {
 
 		var follow = Obj("CameraRig").AddComponent<CameraSkateboardFollow>();
 		follow.skateboard = skateboard;
+		follow.transform.rotation = Quaternion.Euler(0, 180, 0);
 		skateboard.cameraFollow = follow;
 		var cam = MainCamera(follow.transform, 0, 1, -2);
 		cam.localRotation = Quaternion.Euler(25, 0, 0);

@@ -1,22 +1,11 @@
 using GooglePlayGames;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
+using static Player;
 
 /// <summary>The menu jobs, played through the example's scenes and input.</summary>
 public class MenuTests {
 	const RuntimePlatform Android = RuntimePlatform.Android;
-
-	static string Do (params string[] lines) {
-		string screen = "";
-		foreach (var line in lines) screen = Game.Do(line);
-		return screen;
-	}
-
-	static string Load (string scene) {
-		SceneManager.LoadScene(scene);
-		return Game.Do("wait 0.02");
-	}
 
 	[Fact]
 	public void SplashLoadsTheNextSceneAndStartsPlayGames () {
