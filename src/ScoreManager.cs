@@ -32,7 +32,7 @@ public class ScoreManager : MonoBehaviour {
             KongregateAPIBehaviour.instance.SubmitStat("BestSingleTrick", amount);
         }
         if (SignInManager.isSignedIn) {
-            GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent("YOUR_BEST_TRICK_EVENT_ID", (uint)amount);
+            GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent(GPGSIds.event_best_single_trick, (uint)amount);
         }
 
     }
@@ -47,7 +47,7 @@ public class ScoreManager : MonoBehaviour {
                 KongregateAPIBehaviour.instance.SubmitStat("BestComboMultiplier", highCombo);
             }
             if (SignInManager.isSignedIn) {
-                GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent("YOUR_BEST_COMBO_EVENT_ID", (uint)highCombo);
+                GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent(GPGSIds.event_best_combo_multiplier, (uint)highCombo);
             }
         }
     }

@@ -125,8 +125,8 @@ public class TimeLimitManager : MonoBehaviour
 				Social.ReportProgress(GPGSIds.achievement_unlocked_newbie_board, Mathf.Clamp01((float)scoreboard.curScore / 50000.0f) * 100.0f, (bool success) => {});
 				Social.ReportProgress(GPGSIds.achievement_unlocked_cheetah_board, Mathf.Clamp01((float)scoreboard.curScore / 100000.0f) * 100.0f, (bool success) => {});
 				Social.ReportProgress(GPGSIds.achievement_unlocked_rocket_board, Mathf.Clamp01((float)scoreboard.curScore / 200000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_phoenix_board, Mathf.Clamp01((float)scoreboard.curScore / 350000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_king_board, Mathf.Clamp01((float)scoreboard.curScore / 500000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_king_board, Mathf.Clamp01((float)scoreboard.curScore / 350000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_phoenix_board, Mathf.Clamp01((float)scoreboard.curScore / 500000.0f) * 100.0f, (bool success) => {});
 				Social.ReportProgress(GPGSIds.achievement_the_million_score_club, Mathf.Clamp01((float)scoreboard.curScore / 1000000.0f) * 100.0f, (bool success) => {});
 			}
 

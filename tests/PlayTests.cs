@@ -141,24 +141,35 @@ public class PlayTests {
 	}
 
 	[Fact]
+	public void ALandedTrickIncrementsTheGameEventsWhenSignedIn () {
+		Play(signIn: true);
+		Do(Ollie, "wait 0.3", Flip, "wait 1.3");
+		var counts = GooglePlayGames.PlayGamesPlatform.Instance.events.counts;
+		Assert.Equal((ulong)Find<ScoreManager>().curScore, counts[GPGSIds.event_best_single_trick]);
+		Assert.Equal(2UL, counts[GPGSIds.event_best_combo_multiplier]);
+	}
+
+	[Fact]
 	public void TimeTrialCountsDownThenShowsTheResults () {
 		Assert.Contains("Timer: 2:20", Play(4, timeTrial: true));
 		Assert.Contains("Timer: 2:00", Play(timeTrial: true, signIn: true, go: false));
 		Do("tap 400 100");
-		Do("click Score.AddScore 60000", "wait 111");
+		Do("click Score.AddScore 400000", "wait 111");
 		var limit = Find<TimeLimitManager>();
 		Assert.True(limit.timeAlmostUpAudio.isPlaying);
 		Assert.InRange(limit.musicAudio.volume, 0.01f, 0.49f);
 		string printed = Do("wait 10");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("[Results]", printed);
-		Assert.Contains("FinalScore: 60000", printed);
+		Assert.Contains("FinalScore: 400000", printed);
 		Assert.Contains("NewBoardUnlocked: New board unlocked!", printed);
 		Assert.Contains("Advertisement shown", printed);
-		Assert.Equal(60000, PlayerPrefs.GetInt("HighScore"));
+		Assert.Equal(400000, PlayerPrefs.GetInt("HighScore"));
 		var kept = GooglePlayGames.PlayGamesPlatform.Instance;
-		Assert.Equal(60000, kept.leaderboards[GPGSIds.leaderboard_time_trial_score]);
+		Assert.Equal(400000, kept.leaderboards[GPGSIds.leaderboard_time_trial_score]);
 		Assert.Equal(100, kept.achievements[GPGSIds.achievement_unlocked_newbie_board]);
+		Assert.Equal(100, kept.achievements[GPGSIds.achievement_unlocked_king_board], 3);
+		Assert.Equal(80, kept.achievements[GPGSIds.achievement_unlocked_phoenix_board], 3);
 	}
 
 	[Fact]
