@@ -15,12 +15,11 @@ namespace GooglePlayGames {
 		public readonly Dictionary<string, long> leaderboards = new Dictionary<string, long>();
 		public readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 		public readonly EventsClient events = new EventsClient();
-		PlayGamesClientConfiguration configuration;
 
 		public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
 
 		public static void InitializeInstance (PlayGamesClientConfiguration configuration) {
-			instance = new PlayGamesPlatform { configuration = configuration };
+			instance = new PlayGamesPlatform();
 			Host.Log("PlayGamesPlatform initialized");
 		}
 
