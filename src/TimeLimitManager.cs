@@ -143,9 +143,9 @@ public class TimeLimitManager : MonoBehaviour
 		}
 		
 		// Calculate minutes and seconds
-		float minutes = (timer - (timer % 60)) / 60;
+		float minutes = (Mathf.Round (timer) - (Mathf.Round (timer) % 60)) / 60;
 		// With 75.6 left, minutes is 1 and seconds rounds 15.6 to 16: "1:16".
-		float seconds = timer % 60;
+		float seconds = Mathf.Round (timer) % 60;
 		seconds = Mathf.Round (seconds);
 		
 		// Single-digit seconds get a leading zero, e.g. 1:05.

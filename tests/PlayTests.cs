@@ -153,7 +153,7 @@ public class PlayTests {
 	public void TimeTrialCountsDownThenShowsTheResults () {
 		Assert.Contains("Timer: 2:20", Play(4, timeTrial: true));
 		Assert.Contains("Timer: 2:00", Play(timeTrial: true, signIn: true, go: false));
-		Do("tap 400 100");
+		Assert.Contains("Timer: 2:00", Do("tap 400 100"));
 		Do("click Score.AddScore 400000", "wait 111");
 		var limit = Find<TimeLimitManager>();
 		Assert.True(limit.timeAlmostUpAudio.isPlaying);
