@@ -74,9 +74,16 @@ namespace UnityEngine {
 		public Component GetComponent (Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
 		public void SendMessage (string methodName, object value = null) {
+			if (!Receive(methodName, value)) Host.Log("SendMessage " + methodName + " has no receiver!");
+		}
+
+		/// <summary>Calls the method on every script of the object that has it; false when none has.</summary>
+		internal bool Receive (string methodName, object value) {
+			bool received = false;
 			foreach (var script in components.OfType<MonoBehaviour>().ToArray()) {
-				Host.Call(script, methodName, value);
+				received |= Host.Call(script, methodName, value);
 			}
+			return received;
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) =>

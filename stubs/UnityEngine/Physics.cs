@@ -218,14 +218,14 @@ namespace UnityEngine {
 
 		void Report (Dictionary<(Collider, Collider), List<ContactPoint>> contacts) {
 			foreach (var pair in touching.Keys.Except(contacts.Keys).ToArray()) {
-				gameObject.SendMessage("OnCollisionExit", touching[pair]);
+				gameObject.Receive("OnCollisionExit", touching[pair]);
 				touching.Remove(pair);
 			}
 			foreach (var c in contacts) {
 				var collision = new Collision { contacts = c.Value.ToArray(), relativeVelocity = velocity };
 				bool stay = touching.ContainsKey(c.Key);
 				touching[c.Key] = collision;
-				gameObject.SendMessage(stay ? "OnCollisionStay" : "OnCollisionEnter", collision);
+				gameObject.Receive(stay ? "OnCollisionStay" : "OnCollisionEnter", collision);
 			}
 		}
 	}
