@@ -105,7 +105,7 @@ public static class Game {
 	}
 
 	/// <summary>Once a scene has loaded, a frame lets its scripts start. Then the scene, the shown panels, buttons and texts (layer 5), the GUI labels, the
-	/// music, and where the board shows on the screen.</summary>
+	/// music, and where the board and the swipe trails show on the screen.</summary>
 	public static string Screen () {
 		for (int i = 0; loaded && i < 10; i++) {
 			loaded = false;
@@ -133,11 +133,16 @@ public static class Game {
 			s.AppendLine("sound " + AudioListener.volume + ", music " + (audio.enabled ? audio.volume.ToString(CultureInfo.InvariantCulture) : "off"));
 		}
 		var board = UnityEngine.Object.FindObjectOfType<Skateboard>();
-		if (board && Camera.main) {
-			Vector3 v = Camera.main.WorldToViewportPoint(board.CenterOfBoard);
-			s.AppendLine("board on screen at " + Mathf.RoundToInt(v.x * UnityEngine.Screen.width) + " " + Mathf.RoundToInt(v.y * UnityEngine.Screen.height));
+		if (board && Camera.main) s.AppendLine("board on screen at " + OnScreen(Camera.main, board.CenterOfBoard));
+		foreach (var trail in UnityEngine.Object.FindObjectsOfType<TrailRenderer>().Where(t => t.showing)) {
+			s.AppendLine("trail at " + OnScreen(trail.transform.parent.GetComponent<Camera>(), trail.transform.position));
 		}
 		return s.ToString();
+	}
+
+	static string OnScreen (Camera camera, Vector3 point) {
+		Vector3 v = camera.WorldToViewportPoint(point);
+		return Mathf.RoundToInt(v.x * UnityEngine.Screen.width) + " " + Mathf.RoundToInt(v.y * UnityEngine.Screen.height);
 	}
 
 	static bool Shown (GameObject go) {

@@ -173,7 +173,7 @@ static class Scenes {
 		skateboard.cameraFollow = follow;
 		var cam = MainCamera(follow.transform, 0, 1, -2);
 		cam.localRotation = Quaternion.Euler(25, 0, 0);
-		var swipeCamera = Obj("SwipeCamera", cam).AddComponent<Camera>();
+		var swipeCamera = Obj("SwipeCamera").AddComponent<Camera>();
 		swipeCamera.orthographic = true;
 		swipeCamera.orthographicSize = 1;
 		var trail = Obj("SwipeTrail");

@@ -212,12 +212,8 @@ public class PlayTests {
 	[Fact]
 	public void ASwipeLeavesATrailWhereTheFingerWent () {
 		Play();
-		Do("swipe 100 100 700 400 0.2");
-		var trail = Host.objects.Single(o => o.name == "SwipeTrail(Clone)");
-		var swipeCamera = trail.transform.parent.GetComponent<Camera>();
-		Assert.Null(trail.GetComponent<SwipeTrailFollowMouse>());
-		Assert.True(trail.GetComponent<TrailRenderer>().enabled);
-		Assert.Equal(0, Vector3.Distance(swipeCamera.ScreenToWorldPoint(new Vector3(700, 400, 0)) + Vector3.forward, trail.transform.position), 3);
+		Assert.Contains("trail at 700 400", Do("swipe 100 100 700 400 0.2"));
+		Assert.Null(Find<SwipeTrailFollowMouse>());
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's camera, animator, audio, UI, renderers and immediate-mode GUI:
-// they hold their data; the animator's triggers call the methods that the host names for them.
+// they hold their data; the animator's triggers call the methods that the host names for them,
+// and a trail fades once its object stops.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,7 +82,21 @@ namespace UnityEngine {
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer { }
+	/// <summary>Its trail fades time seconds after its object last moved.</summary>
+	public class TrailRenderer : Renderer {
+		public float time = 5;
+		Vector3 last;
+		float movedAt = float.NegativeInfinity;
+
+		public bool showing => enabled && Time.time - movedAt < time;
+
+		/// <summary>The engine notes, each frame, when the object moved.</summary>
+		internal void Follow () {
+			if (!enabled || transform.position.Equals(last)) return;
+			last = transform.position;
+			movedAt = Time.time;
+		}
+	}
 
 	public static class Debug {
 		public static void DrawLine (Vector3 start, Vector3 end, Color color) { }
