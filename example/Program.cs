@@ -87,7 +87,8 @@ public static class Game {
 
 	static int Frames (float seconds) => Math.Max(1, (int)Math.Round(seconds / 0.02f));
 
-	/// <summary>A button: a Toggle on the object flips first, then the method gets the argument.</summary>
+	/// <summary>A button: a Toggle on the object flips first, a wired button sends its method, then
+	/// the named method gets the argument.</summary>
 	static void Click (string target, string arg) {
 		string[] parts = target.Split('.');
 		var go = Host.objects.FirstOrDefault(o => o.name == parts[0] && Shown(o));
@@ -97,6 +98,8 @@ public static class Game {
 		}
 		var toggle = go.GetComponent<Toggle>();
 		if (toggle) toggle.isOn = !toggle.isOn;
+		var button = go.GetComponent<WiredButton>();
+		if (button) button.Press();
 		if (parts.Length > 1) {
 			object value = arg == null ? null : int.TryParse(arg, out int i) ? i : float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : (object)arg;
 			go.SendMessage(parts[1], value);

@@ -36,17 +36,17 @@ static class Scenes {
 			Add<QuitButton>("Quit");
 			break;
 		case "ChooseBoard":
-			var select = Add<BoardSelectManager>("BoardSelect");
+			var select = Obj("BoardSelect").AddComponent<BoardSelectManager>();
 			select.boardCount = 6;
 			select.cameraTransform = MainCamera(null, 0, 0, -2.5f);
-			select.prevButton = Ui("Prev");
-			select.nextButton = Ui("Next");
+			select.prevButton = Button("Prev", null, select, "Prev");
+			select.nextButton = Button("Next", null, select, "Next");
 			int[] requiredScores = { 0, 50000, 100000, 200000, 350000, 500000 };
 			for (int i = 0; i < 6; i++) {
 				var board = Add<BoardLockManager>("Board" + i);
 				board.transform.position = new Vector3(4 * i, 0, 0);
 				board.requiredScore = requiredScores[i];
-				board.unlockedGO = Ui("Board" + i + "Unlocked", board.transform);
+				board.unlockedGO = Button("Board" + i + "Unlocked", board.transform, select, "SelectBoard", i);
 				board.lockedGO = Ui("Board" + i + "Locked", board.transform);
 				board.scoreRequirementText = Add<Text>("Board" + i + "Requirement", board.lockedGO.transform);
 			}
@@ -205,6 +205,15 @@ static class Scenes {
 	static GameObject Ui (string name, Transform parent = null) => Obj(name, parent, 0, 0, 0, 5);
 
 	static T Add<T> (string name, Transform parent = null) where T : Component => Ui(name, parent).AddComponent<T>();
+
+	/// <summary>A button wired, as a Unity Button's OnClick, to a method of the target's object.</summary>
+	static GameObject Button (string name, Transform parent, Component target, string method, object argument = null) {
+		var button = Add<WiredButton>(name, parent);
+		button.target = target.gameObject;
+		button.method = method;
+		button.argument = argument;
+		return button.gameObject;
+	}
 
 	static Text Label (string name, string text, Transform parent) {
 		var label = Add<Text>(name, parent);

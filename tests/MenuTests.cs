@@ -108,17 +108,16 @@ public class MenuTests {
 	public void BoardChoiceStaysWithinTheSixBoards () {
 		string screen = Game.Start(Android, 3);
 		Assert.DoesNotContain("<Prev>", screen);
-		for (int i = 0; i < 6; i++) screen = Do("click BoardSelect.Next");
+		for (int i = 0; i < 5; i++) screen = Do("click Next");
 		Assert.DoesNotContain("<Next>", screen);
 		Assert.Contains("<Prev>", screen);
 		Assert.Equal(5, Object.FindObjectOfType<BoardSelectManager>().curBoardIndex);
 		Do("wait 10");
 		Assert.Equal(new Vector3(20, 0, -2.5f), Camera.main.transform.position);
-		for (int i = 0; i < 6; i++) screen = Do("click BoardSelect.Prev");
+		for (int i = 0; i < 5; i++) screen = Do("click Prev");
 		Assert.DoesNotContain("<Prev>", screen);
 		Assert.Equal(0, Object.FindObjectOfType<BoardSelectManager>().curBoardIndex);
-		Assert.Contains("== PlayScene", Do("click BoardSelect.SelectBoard 2"));
-		Assert.Equal(2, PlayerPrefs.GetInt("SelectedBoard"));
+		Assert.Contains("== MainMenu", Do("click Back.LoadScene"));
 	}
 
 	[Fact]
@@ -130,6 +129,10 @@ public class MenuTests {
 		Assert.Contains("<Board3Locked>", screen);
 		Assert.DoesNotContain("<Board2Locked>", screen);
 		Assert.Contains("Board3Requirement: Get a time trial score of 200000 to unlock.", screen);
-		Assert.Contains("== MainMenu", Do("click Back.LoadScene"));
+		screen = Do("click Board3Unlocked");
+		Assert.Contains("No button Board3Unlocked on the screen", screen);
+		Assert.Contains("== ChooseBoard", screen);
+		Assert.Contains("== PlayScene", Do("click Board2Unlocked"));
+		Assert.Equal(2, PlayerPrefs.GetInt("SelectedBoard"));
 	}
 }

@@ -19,12 +19,14 @@ static class Player {
 	}
 
 	/// <summary>From the splash to the PlayScene on a board, in free skate or time trial, and the
-	/// countdown's tap.</summary>
+	/// countdown's tap. A board above 0 is unlocked by a saved high score.</summary>
 	public static string Play (int board = 0, bool timeTrial = false, bool signIn = false, bool go = true) {
 		Game.Start(RuntimePlatform.Android);
 		PlayerPrefs.SetInt("DidTutorial", 1);
+		if (board > 0) PlayerPrefs.SetInt("HighScore", 500000);
 		Do(signIn ? "click SignInButtons.SignIn" : "click SignInButtons.Skip", timeTrial ? "click Modes.StartTimeTrial" : "click Modes.StartFreeSkate");
-		string screen = Do("click BoardSelect.SelectBoard " + board);
+		for (int i = 0; i < board; i++) Do("click Next");
+		string screen = Do("click Board" + board + "Unlocked");
 		return go ? Do("tap 400 100") : screen;
 	}
 
