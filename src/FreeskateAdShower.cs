@@ -23,7 +23,10 @@ public class FreeskateAdShower : MonoBehaviour {
 	}
 
 	void OnDisable () {
-		FindObjectOfType<TrickUIManager>().onBail -= HandleBail;
+		TrickUIManager trickUIManager = FindObjectOfType<TrickUIManager>();
+		if (trickUIManager) {
+			trickUIManager.onBail -= HandleBail;
+		}
 	}
 
 	void HandleBail ()

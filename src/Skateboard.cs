@@ -338,7 +338,7 @@ public class Skateboard : MonoBehaviour
         float dist = dir.magnitude;
         dir.Normalize();
         
-        float veloLength = netVel.x * netVel.x + netVel.y * netVel.y * netVel.z * netVel.z;
+        float veloLength = netVel.x * netVel.x + netVel.y * netVel.y + netVel.z * netVel.z;
 
 
         float force = -k * (dist - desiredDist) - friction * veloLength;
@@ -599,7 +599,7 @@ public class Skateboard : MonoBehaviour
                     SetSteerAngle(xDif * steeringAmount);
                     if(GroundVelocity.magnitude <= 0.01f)
                     {
-                        transform.Rotate(transform.up, xDif * steeringAmount * (cameraFollow.followBehind ? -1 : 1) * 25 * Time.deltaTime);
+                        transform.Rotate(Vector3.up, xDif * steeringAmount * (cameraFollow.followBehind ? -1 : 1) * 25 * Time.deltaTime);
                     }
                 }
                 else
