@@ -134,7 +134,7 @@ public class Skateboard : MonoBehaviour
         {
             if (!IsAllFrontGrounded)
                 return false;
-            if (!IsAllBackGounded)
+            if (!IsAllBackGrounded)
                 return false;
             return true;
         }
@@ -153,7 +153,7 @@ public class Skateboard : MonoBehaviour
         }
     }
 
-    public bool IsAllBackGounded
+    public bool IsAllBackGrounded
     {
         get
         {
@@ -776,8 +776,8 @@ public class Skateboard : MonoBehaviour
                             grindJoint = gameObject.AddComponent<HingeJoint>();
                             grindJoint.anchor = transform.InverseTransformPoint(cp.point);
                             grindJoint.connectedAnchor = cp.point + cp.normal * 0.2f;
-                            float ll = Vector3.Dot(lastBodyVelocity.normalized, collision.transform.forward);
-                            if (ll > 0)
+                            float alongRail = Vector3.Dot(lastBodyVelocity.normalized, collision.transform.forward);
+                            if (alongRail > 0)
                             {
                                 grindJoint.axis = collision.transform.forward;
                             }
