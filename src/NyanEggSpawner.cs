@@ -16,7 +16,7 @@ public class NyanEggSpawner : MonoBehaviour {
             if(GetComponent<Rigidbody>().velocity.magnitude > 50) {   // and we reach some hefty speed
                 if(transform.position.y < -50) {                      // and we reach a negative threshold
                     didNyan = true;
-                    GameObject nyanEgg = Instantiate(nyanObject, transform.position, transform.rotation) as GameObject;
+                    GameObject nyanEgg = Instantiate(nyanObject, transform.position, transform.rotation);
                     nyanEgg.transform.parent = transform;
                     GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>().enabled = false;
                 }

@@ -122,12 +122,12 @@ public class TimeLimitManager : MonoBehaviour
 				GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent(GPGSIds.event_best_time_trial_score, (uint)scoreboard.curScore);
 				
 				// Percent progress: 25000 of 50000 reports 50; Clamp01 caps at 100.
-				Social.ReportProgress(GPGSIds.achievement_unlocked_newbie_board, Mathf.Clamp01((float)scoreboard.curScore / 50000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_cheetah_board, Mathf.Clamp01((float)scoreboard.curScore / 100000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_rocket_board, Mathf.Clamp01((float)scoreboard.curScore / 200000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_king_board, Mathf.Clamp01((float)scoreboard.curScore / 350000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_unlocked_phoenix_board, Mathf.Clamp01((float)scoreboard.curScore / 500000.0f) * 100.0f, (bool success) => {});
-				Social.ReportProgress(GPGSIds.achievement_the_million_score_club, Mathf.Clamp01((float)scoreboard.curScore / 1000000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_newbie_board, Mathf.Clamp01(scoreboard.curScore / 50000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_cheetah_board, Mathf.Clamp01(scoreboard.curScore / 100000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_rocket_board, Mathf.Clamp01(scoreboard.curScore / 200000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_king_board, Mathf.Clamp01(scoreboard.curScore / 350000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_unlocked_phoenix_board, Mathf.Clamp01(scoreboard.curScore / 500000.0f) * 100.0f, (bool success) => {});
+				Social.ReportProgress(GPGSIds.achievement_the_million_score_club, Mathf.Clamp01(scoreboard.curScore / 1000000.0f) * 100.0f, (bool success) => {});
 			}
 
 			// Attempt to show an ad
