@@ -144,9 +144,8 @@ public class TimeLimitManager : MonoBehaviour
 		
 		// Calculate minutes and seconds
 		float minutes = (Mathf.Round (timer) - (Mathf.Round (timer) % 60)) / 60;
-		// With 75.6 left, minutes is 1 and seconds rounds 15.6 to 16: "1:16".
+		// With 75.6 left, the time rounds to 76, so minutes is 1 and seconds 16: "1:16".
 		float seconds = Mathf.Round (timer) % 60;
-		seconds = Mathf.Round (seconds);
 		
 		// Single-digit seconds get a leading zero, e.g. 1:05.
 		timeLimitLabel.text = minutes.ToString () + ":" + ((seconds < 10) ? "0" : string.Empty) + seconds.ToString ();
